@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using DevExpress.Mvvm.DataAnnotations;
+using DevExpress.Mvvm.POCO;
+using DevExpress.Xpo.DB;
+
+namespace DevExpress.Xpf.DataAccess.Native.Editors {
+    [POCOViewModel]
+    public class JoinEditorViewModel {
+        readonly JoinEditorView view;
+        readonly System.Collections.ObjectModel.ObservableCollection<JoinEditorItem> itemsSource;
+
+        public static JoinEditorViewModel Create(JoinEditorView view) {
+            return ViewModelSource.Create(() => new JoinEditorViewModel(view));
+        }
+        protected JoinEditorViewModel(JoinEditorView view) {
+            this.view = view;
+            itemsSource = new System.Collections.ObjectModel.ObservableCollection<JoinEditorItem>();
+            JoinType = view.JoinType;
+            AllowAddItems = view.AllowAddItems;
+            AllowRemoveItems = view.AllowRemoveItems;
+        }
+        public JoinEditorView View { get { return view; } }
+        public System.Collections.ObjectModel.ObservableCollection<JoinEditorItem> ItemsSource { get { return itemsSource; } }
+        public virtual JoinType JoinType { get; set; }
+        public virtual bool AllowAddItems { get; set; }
+        public virtual bool AllowRemoveItems { get; set; }
+        public void Initialize(IEnumerable<JoinEditorItem> items) {
+            foreach(var item in items) {
+                itemsSource.Add(item);
+            }
+        }
+    }
+}
