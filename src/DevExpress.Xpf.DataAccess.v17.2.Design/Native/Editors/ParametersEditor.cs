@@ -11,7 +11,6 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
     using DevExpress.Mvvm.Native;
     using DevExpress.Mvvm.UI.Interactivity;
     using DevExpress.Mvvm.UI.Native;
-    using DevExpress.XtraEditors.Filtering;
     using DevExpress.Xpf.Grid;
     using DevExpress.Xpf.ExpressionEditor;
 

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows;
-using DevExpress.Data.Native;
 using DevExpress.Mvvm;
 using DevExpress.Xpo.DB;
 using DevExpress.DataAccess.Native.Sql.MasterDetail;
