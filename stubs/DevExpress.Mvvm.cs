@@ -164,7 +164,7 @@ namespace DevExpress.Mvvm.UI.Native {
                 var template = (DataTemplate)owner.GetValue(templateProperty);
                 if(template == null)
                     return;
-                var service = (AttachableObjectBase)template.LoadContent();
+                var service = DevExpress.Xpf.Core.Native.TemplateHelper.LoadFromTemplate<AttachableObjectBase>(template);
                 service.Attach(owner);
                 action((TService)(object)service);
                 service.Detach();
