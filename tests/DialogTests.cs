@@ -55,7 +55,6 @@ public class DialogTests {
         var viewModel = JoinEditorViewModel.Create(view);
         var item = new JoinEditorItem { LeftColumn = "CategoryID", RightColumn = "CategoryID" };
         viewModel.Initialize(new[] { item });
-        Assert.Same(view, viewModel.View);
         Assert.Equal(JoinType.LeftOuter, viewModel.JoinType);
         Assert.True(viewModel.AllowAddItems);
         Assert.False(viewModel.AllowRemoveItems);

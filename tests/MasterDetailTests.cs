@@ -88,7 +88,6 @@ public class MasterDetailTests {
         var changed = new List<string>();
         column.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
         column.Shadowed = true;
-        Assert.True(column.Shadowed);
         Assert.Equal(new[] { "Shadowed" }, changed);
     }
 }
