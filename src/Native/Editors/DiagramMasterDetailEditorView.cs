@@ -50,7 +50,7 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         protected override void OnViewModelChanged() {
             base.OnViewModelChanged();
             if((ViewModel == null) || (Presenter == null)) return;
-            Presenter.DataChanged += (s, e) => { UpdateConnectrs(); };
+            Presenter.DataChanged += (s, e) => { UpdateConnectors(); };
 
             var maxXPos = Presenter.Queries.Values
                 .Select(q => q.Meta)
@@ -72,10 +72,10 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
                 }
                 Queries.Add(queryObject);
             }
-            UpdateConnectrs();
+            UpdateConnectors();
         }
 
-        void UpdateConnectrs() {
+        void UpdateConnectors() {
             var newConnectors = Presenter.ValidRelations.SelectMany(detail => detail.KeyColumns,
                 (d, c) => new ConnectorInfo(d.Name, d.MasterQueryName, c.ParentKeyColumn, d.DetailQueryName, c.NestedKeyColumn)).ToArray();
             foreach(var info in newConnectors) {

@@ -124,8 +124,8 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         }
 
         void OnCellValueChanged(object sender, CellValueChangedEventArgs e) {
-            var filedName = ((CellValueEventArgs)e).Column.FieldName;
-            if(filedName != ExpressionHelper.GetPropertyName((IParameterViewModel x) => x.Name))
+            var fieldName = ((CellValueEventArgs)e).Column.FieldName;
+            if(fieldName != ExpressionHelper.GetPropertyName((IParameterViewModel x) => x.Name))
                 return;
             RaiseRenameParameter(new RenameParameterEventArgs(RenameParameterEvent, this, (string)e.OldValue, (string)((CellValueEventArgs)e).Value));
         }
