@@ -17,12 +17,9 @@ namespace DevExpress.Xpf.Grid {
         public string FieldName { get; set; }
     }
 
-    public class CellValueEventArgs : EventArgs {
+    public class CellValueChangedEventArgs : EventArgs {
         public GridColumn Column { get; set; }
         public object Value { get; set; }
-    }
-
-    public class CellValueChangedEventArgs : CellValueEventArgs {
         public object OldValue { get; set; }
     }
 }

@@ -124,10 +124,10 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         }
 
         void OnCellValueChanged(object sender, CellValueChangedEventArgs e) {
-            var fieldName = ((CellValueEventArgs)e).Column.FieldName;
+            var fieldName = e.Column.FieldName;
             if(fieldName != ExpressionHelper.GetPropertyName((IParameterViewModel x) => x.Name))
                 return;
-            RaiseRenameParameter(new RenameParameterEventArgs(RenameParameterEvent, this, (string)e.OldValue, (string)((CellValueEventArgs)e).Value));
+            RaiseRenameParameter(new RenameParameterEventArgs(RenameParameterEvent, this, (string)e.OldValue, (string)e.Value));
         }
         protected virtual void RaiseRenameParameter(RenameParameterEventArgs e) {
             RaiseEvent(e);
