@@ -36,7 +36,7 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         readonly DevExpress.Mvvm.ICommand<ConditionInfo> addConditionCommand;
         public DevExpress.Mvvm.ICommand<ConditionInfo> AddConditionCommand { get { return addConditionCommand; } }
 
-        internal MasterDetailPresenter Presenter { get { return ViewModel as MasterDetailViewModel != null ? (ViewModel as MasterDetailViewModel).Presenter : null; } }
+        internal MasterDetailPresenter Presenter { get { return (ViewModel as MasterDetailViewModel).With(x => x.Presenter); } }
 
         public ObservableCollection<MasterDetailQuery> Queries {
             get { return (ObservableCollection<MasterDetailQuery>)GetValue(QueriesProperty); }
